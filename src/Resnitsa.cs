@@ -1,0 +1,28 @@
+using UnityEngine;
+
+[System.Serializable]
+public partial class Resnitsa : MonoBehaviour {
+
+	private GameObject Player;
+	
+	private Intro IntroScript;
+	
+	/// <summary>
+	/// The eyelid coroutine runs only when Intro has IntroEnable set; IntroScript must already be
+	/// assigned by Main.
+	/// </summary>
+	public virtual void Start () {
+		var x = true;
+	    if (IntroScript.IntroEnable == x)
+		StartCoroutine(AnimationRes());
+	    	
+	}
+	
+	/// <summary>
+	/// Finds the scene object named "Player" and takes its Intro component.
+	/// </summary>
+	public virtual void Main () {
+	Player = GameObject.Find("Player");
+	IntroScript = (Intro)Player.GetComponent("Intro");
+	}
+}
