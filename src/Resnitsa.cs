@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 [System.Serializable]
 public partial class Resnitsa : MonoBehaviour {
@@ -16,6 +17,14 @@ public partial class Resnitsa : MonoBehaviour {
 	    if (IntroScript.IntroEnable == x)
 		StartCoroutine(AnimationRes());
 	    	
+	}
+	
+	/// <summary>
+	/// Plays the eyelid's own default clip and waits for its length.
+	/// </summary>
+	public virtual IEnumerator AnimationRes () {
+		animation.Play();
+		yield return new WaitForSeconds(animation.clip.length);
 	}
 	
 	/// <summary>
