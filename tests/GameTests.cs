@@ -54,7 +54,7 @@ public class PauseTests
 		Input.held.Add("Fire1");
 		Engine.Frame();
 		Input.held.Remove("Fire1");
-		Play.Get<PauseMenu>("Player").PauseOn = true;
+		Play.Press("escape");
 		Play.Wait(1.5f);
 		Assert.NotNull(GameObject.Find("Flash(Clone)"));
 	}
