@@ -51,9 +51,7 @@ public class PauseTests
 	public void PauseStallsWaitsSoTheFlashOutlivesAPausedSecond()
 	{
 		Play.TakeGunAndAim();
-		Input.held.Add("Fire1");
-		Engine.Frame();
-		Input.held.Remove("Fire1");
+		Play.Press("Fire1");
 		Play.Press("escape");
 		Play.Wait(1.5f);
 		Assert.NotNull(GameObject.Find("Flash(Clone)"));
@@ -256,13 +254,7 @@ public class GunTestTests
 
 public class ShootingTests
 {
-	static void Shoot(float seconds)
-	{
-		Input.held.Add("Fire1");
-		Play.Wait(seconds);
-		Input.held.Remove("Fire1");
-		Engine.Frame();
-	}
+	static void Shoot(float seconds) { Play.Hold("Fire1", seconds); }
 
 	[Fact]
 	public void AShotHitsTheTargetLeavesAMarkAndTheBulletDamagesIt()
@@ -369,10 +361,7 @@ public class OnScreenControlTests
 	static void HoldMouse(float x, float y, float seconds)
 	{
 		Input.mousePosition = new Vector3(x, y, 0);
-		Input.held.Add("Fire1");
-		Play.Wait(seconds);
-		Input.held.Remove("Fire1");
-		Engine.Frame();
+		Play.Hold("Fire1", seconds);
 	}
 
 	[Fact]

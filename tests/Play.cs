@@ -29,13 +29,16 @@ static class Play
 		for (int i = 0; i < Math.Round(seconds / 0.02f); i++) Engine.Frame();
 	}
 
-	public static void Press(string name)
+	/// <summary>Holds a button or key for the seconds, then releases it for one frame.</summary>
+	public static void Hold(string name, float seconds)
 	{
 		Input.held.Add(name);
-		Engine.Frame();
+		Wait(seconds);
 		Input.held.Remove(name);
 		Engine.Frame();
 	}
+
+	public static void Press(string name) { Hold(name, 0.02f); }
 
 	public static void Click(float x, float y)
 	{
