@@ -98,8 +98,7 @@ namespace UnityEngine
 
 		static void Broadcast(string message)
 		{
-			foreach (GameObject o in objects.ToList())
-				if (o.inScene) Send(o, message, null, true);
+			foreach (GameObject o in objects.ToList()) Send(o, message, null, true);
 		}
 
 		/// <summary>Calls the message on each component that has it, public or not, as Unity does.</summary>
