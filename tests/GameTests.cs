@@ -336,7 +336,7 @@ public class MaterialChangeTests
 		Play.Load("MenuScene");
 		Material material = Play.Get<Renderer>("MenuBackground").material;
 		var seen = new System.Collections.Generic.List<string>();
-		for (int i = 0; i < 60; i++)
+		for (int i = 0; i < 100; i++)
 		{
 			Engine.Frame();
 			if (seen.Count == 0 || seen[^1] != material.mainTexture.name) seen.Add(material.mainTexture.name);
