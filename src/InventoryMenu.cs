@@ -53,6 +53,15 @@ public class InventoryMenu : MonoBehaviour {
 	
 	private Intro IntroScript;
 	
+	private bool Fire2Released;
+	
+	public virtual void Update () {
+		// Button edges last one frame, and FixedUpdate may run zero or several times in one, so a
+		// release is kept here for the next physics step.
+		if (Input.GetButtonUp("Fire2") == true)
+			Fire2Released = true;
+	}
+	
 	public virtual void FixedUpdate () {
 	var x = true;
 		if (EnableScript == x) {
@@ -91,9 +100,7 @@ public class InventoryMenu : MonoBehaviour {
 			Handgun = false;
 			Map = false;
 		}
-		// GetButtonUp is read in FixedUpdate, so a release between physics steps can be missed or
-		// seen twice.
-		if (HandCrosshair == x && Input.GetButtonUp("Fire2") == x)
+		if (HandCrosshair == x && Fire2Released == x)
 			InventoryOpen = !InventoryOpen;
 		
 		// Runs after the closed-menu branch, so in the step the menu opens control is turned back
@@ -105,6 +112,7 @@ public class InventoryMenu : MonoBehaviour {
 			((Behaviour)Camera.main.GetComponent("MouseLook")).enabled = false;
 			}
 		}
+		Fire2Released = false;
 	}
 
 	public virtual void OnGUI() {
