@@ -54,8 +54,7 @@ public class Intro : MonoBehaviour {
 	/// AnimationAwake turns them back on after the wake-up animation.
 	/// </summary>
 	public virtual void Awake () {
-	var x = true;
-	    	if (IntroEnable == x) {
+	    	if (IntroEnable == true) {
 		Crosshair = false;
 			((Behaviour)GetComponent("MouseLook")).enabled = false;
 		((Behaviour)GetComponent("FPSInputController")).enabled = false;
@@ -79,22 +78,21 @@ public class Intro : MonoBehaviour {
 	}
 
 	public virtual void Update () {
-	var x = true;
-		if (WakeUpEnable == x && Input.GetKey ("e")) {
+		if (WakeUpEnable == true && Input.GetKey ("e")) {
 			StartCoroutine(AnimationAwake());
 			// Cleared at once so holding E across frames starts AnimationAwake only once.
 			WakeUpEnable = false;
 			EButtonBoolean = false;
 		}
 		
-		if (CanAnswer == x) {
+		if (CanAnswer == true) {
 			// Every Update while CanAnswer is true sets both items' mouth text to "Yes", so the
 			// mouth action on either item shows that line.
 			ItemScriptFirst.MouthString = "Yes";
 			ItemScriptSecond.MouthString = "Yes";
 			// AnswerBoolean is set only by Ask and cleared first thing in Answer, so the answer
 			// fires once even if both items report Mouth.
-			if (ItemScriptFirst.Mouth == x && AnswerBoolean == x || ItemScriptSecond.Mouth == x && AnswerBoolean == x) {
+			if (ItemScriptFirst.Mouth == true && AnswerBoolean == true || ItemScriptSecond.Mouth == true && AnswerBoolean == true) {
 				StartCoroutine(Answer());
 				CanAnswer = false;
 				EButtonBoolean = false;
@@ -154,11 +152,10 @@ public class Intro : MonoBehaviour {
 	}
 	
 	public virtual void OnGUI () {
-	var x = true;
-		if (ButtonVisible == x)
+		if (ButtonVisible == true)
 			GUI.Box(new Rect(Screen.width/2 - Screen.width/8,Screen.height - Screen.height/6.4f ,Screen.width/4 ,Screen.height/9.6f ), "PRESS E", TextStyle);
 		
-		if (Crosshair == x) {
+		if (Crosshair == true) {
 			// Sized from screen height on both axes to keep it square; at 1920x1080 it is about
 			// 21.6x22.5 px at (949, 528.75).
 			GUI.Box(new Rect(Screen.width/2 - Screen.height/100, Screen.height/2 - Screen.height/96, Screen.height/50, Screen.height/48), " ", CrosshairStyle);

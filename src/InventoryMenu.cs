@@ -63,8 +63,7 @@ public class InventoryMenu : MonoBehaviour {
 	}
 	
 	public virtual void FixedUpdate () {
-	var x = true;
-		if (EnableScript == x) {
+		if (EnableScript == true) {
 		// Only layer 10 is hit; colliders on other layers never open the menu.
 		var MaskToUse = 1 << 10;
 		RaycastHit hit;
@@ -72,7 +71,7 @@ public class InventoryMenu : MonoBehaviour {
 	
 		// Reach is 1.2 units from the camera along the viewport-centre ray.
 		if (Physics.Raycast (Ray,out hit,1.2f,MaskToUse)) {
-			if (hit.collider.CompareTag ("Items") == x) {
+			if (hit.collider.CompareTag ("Items") == true) {
 				HandCrosshair = true;
 				// ObjectWeInteract keeps the last tagged hit after the ray leaves, so a menu
 				// button acts on that object.
@@ -83,7 +82,7 @@ public class InventoryMenu : MonoBehaviour {
 		}
 			// Hands the plain crosshair back to Intro when nothing is targeted, but only once the
 			// wake-up has finished.
-			if (HandCrosshair == false && IntroScript.CanReplaceCrosshair == x) {
+			if (HandCrosshair == false && IntroScript.CanReplaceCrosshair == true) {
 				IntroScript.Crosshair = true;
 			}
 		// Re-enables look and movement every physics step while the menu is closed and not paused,
@@ -100,12 +99,12 @@ public class InventoryMenu : MonoBehaviour {
 			Handgun = false;
 			Map = false;
 		}
-		if (HandCrosshair == x && Fire2Released == x)
+		if (HandCrosshair == true && Fire2Released == true)
 			InventoryOpen = !InventoryOpen;
 		
 		// Runs after the closed-menu branch, so in the step the menu opens control is turned back
 		// off.
-		if (InventoryOpen == x) {
+		if (InventoryOpen == true) {
 			Screen.showCursor = true;
 			((Behaviour)Player.GetComponent("MouseLook")).enabled = false;
 			((Behaviour)Player.GetComponent("FPSInputController")).enabled = false;
@@ -116,8 +115,7 @@ public class InventoryMenu : MonoBehaviour {
 	}
 
 	public virtual void OnGUI() {
-	var x = true;
-		if (HandCrosshair == x) {
+		if (HandCrosshair == true) {
 			// Hides Intro's crosshair while the larger red one is shown.
 			IntroScript.Crosshair = false;
 			GUI.Box(new Rect(Screen.width/2 - Screen.width/32, Screen.height/2 - Screen.height/13.71f
@@ -126,7 +124,7 @@ public class InventoryMenu : MonoBehaviour {
 			" ", CrosshairRedStyle); 
 		}
 	
-		if (InventoryOpen == x) {
+		if (InventoryOpen == true) {
 			GUI.Box(new Rect(Screen.width/2, Screen.height/2
 			, Screen.width/2.46f
 			, Screen.height/2.4f),
@@ -185,7 +183,7 @@ public class InventoryMenu : MonoBehaviour {
 			}
 			
 		// The gun button appears only when HandgunIcon is set.
-		if (HandgunIcon == x) {
+		if (HandgunIcon == true) {
 			if (GUI.Button(new Rect(Screen.width/2 + Screen.width/7.76f, Screen.height/2 + Screen.height/9.79f
 			, Screen.width/11.42f
 			, Screen.height/6.85f),

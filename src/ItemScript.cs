@@ -29,10 +29,9 @@ public class ItemScript : MonoBehaviour {
 	private InventoryMenu InventoryMenuScript;
 
 public virtual void Update () {
-	var x = true;
 	// Any frame with Fire1 held closes the box and returns control to InventoryMenu, on every item
 	// that has DialogBox set.
-	if (Input.GetButton("Fire1") && DialogBox == x)
+	if (Input.GetButton("Fire1") && DialogBox == true)
 	{GUIEnable = false;
 		InventoryMenuScript.EnableScript = true;
 		Hand = false;
@@ -45,7 +44,6 @@ public virtual void Update () {
 
 
 public virtual void HandFunction () {
-var x = true;
 // While GunTakePart is set, the hand action takes the gun instead of showing HandString and leaves
 // SelectString unchanged.
 if (GunTakePart == false) {
@@ -54,7 +52,7 @@ GUIEnable = true;
 Hand = true;
 DialogBox = true;
 }
-if (GunTakePart == x) {
+if (GunTakePart == true) {
 GunIsTaken = true;
 GUIEnable = true;
 GunTakePart = false;
@@ -94,12 +92,11 @@ DialogBox = true;
 
 
 public virtual void GunFunction () {
-var x = true;
 if (GunTakePart == false) {
 SelectString = GunString;
 GUIEnable = true;
 DialogBox = true;
-} if (GunTakePart == x) {
+} if (GunTakePart == true) {
 GunIsTaken = false;
 GUIFastDisable();
 }
@@ -121,8 +118,7 @@ Mouth = false;
 
 
 public virtual void OnGUI () {
-var x = true;
-	if (GUIEnable == x) {
+	if (GUIEnable == true) {
 		// Background and text share one rect: at 1920x1080 it is 1200x225 starting at (360, 90).
 		GUI.Box(new Rect(Screen.width/2 - Screen.width/3.2f, Screen.height/2 - Screen.height/2.4f
 		,Screen.width/1.6f

@@ -13,8 +13,7 @@ public partial class Resnitsa : MonoBehaviour {
 	/// assigned by Main.
 	/// </summary>
 	public virtual void Start () {
-		var x = true;
-	    if (IntroScript.IntroEnable == x)
+	    if (IntroScript.IntroEnable == true)
 		StartCoroutine(AnimationRes());
 	    	
 	}
