@@ -39,7 +39,7 @@ public class BulletOfPlayer : MonoBehaviour
     public virtual IEnumerator DestroyGo() 
     {
         yield return new WaitForSeconds(destroyTime);
-        Destroy(this.gameObject);
+        Destroy(gameObject);
     }
     
     public virtual void OnTriggerEnter(Collider other)

@@ -16,7 +16,7 @@ public GameObject DynamicRoom23;
 	GameObject GunTumble;
 	ChangeMaterial ChangeMaterialScript1;
 	
-	GameObject GunTestActivate;
+	GameObject GunTestActivateObject;
 	GunTestActivate GunTestActivateScript;
 	
 	GameObject TvEcran1;
@@ -64,8 +64,8 @@ IntroScript.Atmot2.audio.Play();
 		IntroScript = Player.GetComponent<Intro>();
 		GunTumble = GameObject.Find("GunTumble");
 		ChangeMaterialScript1 = GunTumble.GetComponent<ChangeMaterial>();
-		this.GunTestActivate = GameObject.Find("GunTestActivate");
-		GunTestActivateScript = this.GunTestActivate.GetComponent<GunTestActivate>();
+		GunTestActivateObject = GameObject.Find("GunTestActivate");
+		GunTestActivateScript = GunTestActivateObject.GetComponent<GunTestActivate>();
 		TvEcran1 = GameObject.Find("TvEcran1");
 		ChangeMaterialScript2 = TvEcran1.GetComponent<ChangeMaterial>();
 		TvEcran2 = GameObject.Find("TvEcran2");

@@ -11,7 +11,7 @@ public class HealthEnemy : MonoBehaviour
 	public float hitPointsStart; 
 	public bool Dead;
 	
-	private GameObject GunTestActivate;
+	private GameObject GunTestActivateObject;
 	
 	public virtual void Start() 
 	{ 
@@ -53,6 +53,6 @@ public class HealthEnemy : MonoBehaviour
 	
 	public virtual void Main () 
 	{
-		this.GunTestActivate = GameObject.Find("GunTestActivate");	
+		GunTestActivateObject = GameObject.Find("GunTestActivate");	
 	}	
 }
