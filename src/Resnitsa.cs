@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public partial class Resnitsa : MonoBehaviour {
+public class Resnitsa : MonoBehaviour {
 
 	private GameObject Player;
 	
