@@ -33,7 +33,7 @@ public class BulletOfPlayer : MonoBehaviour
     {
         // The bullet moves along its local forward axis, for example 2 units per 0.02 s frame at
         // speed 100.
-        transform.Translate(new Vector3(0, 0, 1) * speed * Time.deltaTime);
+        transform.Translate(Vector3.forward * speed * Time.deltaTime);
     }
     
     public virtual IEnumerator DestroyGo() 
